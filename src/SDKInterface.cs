@@ -1151,6 +1151,7 @@ public class SDKInterface : MonoBehaviour {
 
     public static void Print(string msg)
     {
+        UnityEngine.Debug.Log(msg);
     }
     #endregion
 }
