@@ -656,6 +656,7 @@ public class SDKInterface : MonoBehaviour {
     {
         RoleData roleData = PlayerData.getInstance().data;
         string infoUpdate = null;
+        bool sendCreateRole = false;
 
         string roleName = roleData.nickname;
         string leagueName = roleData.factionVo.name;
@@ -709,12 +710,12 @@ public class SDKInterface : MonoBehaviour {
             case SDKPlatformType.ljapp:
                 infoUpdate = enterType + " " + roleData.roleId + " " + roleName + " " + roleLvl + " " + ServerConfig.serverId + " " + serverName + " " + roleData.moneyData.gold + " " + roleData.vipType.ToString() + " " + leagueName;
                 // On the first call enterType moves to "createRole" and the method calls itself
-                // once, so the SDK gets an enterServer report and then a createRole report.
+                // once after sending, so the SDK gets an enterServer report and then a createRole report.
                 // enterType never goes back, so every later call sends only createRole.
                 if (enterType == "enterServer")
                 {
                     enterType = "createRole";
-                    UpdatePlayerInfo();
+                    sendCreateRole = true;
                 }
                 break;
             case SDKPlatformType.XyzzQQ:
@@ -743,7 +744,7 @@ public class SDKInterface : MonoBehaviour {
                 if (enterType == "enterServer")
                 {
                     enterType = "createRole";
-                    UpdatePlayerInfo();
+                    sendCreateRole = true;
                 }
                 break;
             case SDKPlatformType.shenqi:
@@ -915,6 +916,7 @@ public class SDKInterface : MonoBehaviour {
             Print(infoUpdate);
             CallSDKInterface("UpdatePlayerInfo", infoUpdate);
         }
+        if (sendCreateRole) UpdatePlayerInfo();
     }
     public static void UpdateLevel(int level)
     {

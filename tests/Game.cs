@@ -22,6 +22,7 @@ public static class Game
         CenterServer.Start(port, "1");
         // the fixed status address goes to the stand-in too
         HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port, true);
+        Start("");
     }
 
     /** What the start prints for these lines. */
