@@ -8,6 +8,7 @@ public class BridgeTests
     /** as before the game's first Create */
     private static void Restart()
     {
+        Game.Start("");
         typeof(SDKInterface).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         UnityEngine.Object.persistent.Clear();
         SDKInterface.sdkConfigVersion = null;
