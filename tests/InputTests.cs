@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class InputTests
@@ -44,7 +45,7 @@ public class InputTests
         string output = Game.Start("MainPanel.isShowIconState true\nsend OnPress 0\nsend OnPress 5\nExpPanel.isShow\nMainPanel.isShowBottom\nsend OnPress 5\n"
             + "ExpPanel.isShow\nMainPanel.isShowBottom\nMainPanel.isShowIconState false\nsend OnPress 5\nExpPanel.isShow\nsend OnPress 6\nsend OnPress 8\nTaskCell.show 7\nsend OnPress 8");
         Assert.Equal("ExpPanel.isShow = True\nMainPanel.isShowBottom = False\nExpPanel.isShow = False\nMainPanel.isShowBottom = True\nExpPanel.isShow = False\n",
-            string.Concat(output.Split('\n').Where(l => !l.StartsWith("新游按键事件:")).Select(l => l + "\n")).TrimEnd('\n') + "\n");
+            Regex.Replace(output, "新游按键事件:\\d\n", ""));
         Assert.Equal(new[] { "change_monster", "doTask 7" }, heard);
     }
 
