@@ -86,7 +86,6 @@ namespace UnityEngine
                 if (Path.GetFileNameWithoutExtension(file) == Path.GetFileName(assetPath))
                 {
                     TextAsset asset = new TextAsset();
-                    asset.name = Path.GetFileName(assetPath);
                     asset.text = File.ReadAllText(file);
                     return asset as T;
                 }
