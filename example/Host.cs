@@ -3,7 +3,7 @@
 //   Type.member          prints it, or calls a method with no arguments
 //   Type.method args     calls a static method, or the method of the type's single instance
 //   send Method text     the Java side's UnitySendMessage to SDKInterface's object
-//   press Key            the key is down for one FixedUpdate
+//   press Key            the key is down for one frame, then a FixedUpdate runs
 using System;
 using System.IO;
 using System.Linq;
@@ -38,8 +38,9 @@ public class Host
             else if (words[0] == "press")
             {
                 Input.pressed.Add(Enum.Parse<KeyCode>(rest));
-                SDKInterface.Instance.gameObject.SendMessage("FixedUpdate");
+                SDKInterface.Instance.gameObject.SendMessage("Update");
                 Input.pressed.Clear();
+                SDKInterface.Instance.gameObject.SendMessage("FixedUpdate");
             }
             else Call(words[0], rest);
         }

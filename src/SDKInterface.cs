@@ -1127,6 +1127,14 @@ public class SDKInterface : MonoBehaviour {
         Print(msg);
     }
 
+    // Key-down lasts one rendered frame, so it is read every frame and kept for the next fixed step.
+    private bool backKeyDown = false;
+
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Home)) backKeyDown = true;
+    }
+
     /// <summary>
     /// Escape debounce: a press sets count to 1, then each physics step raises it until it passes
     /// EXCHANGE_RATE (10) and resets to 0, so Exit runs at most once per about 11 fixed steps.
@@ -1135,6 +1143,8 @@ public class SDKInterface : MonoBehaviour {
     /// </summary>
     void FixedUpdate()
     {
+        bool pressed = backKeyDown;
+        backKeyDown = false;
         if (count > 0)
         {
             count++;
@@ -1142,8 +1152,7 @@ public class SDKInterface : MonoBehaviour {
         }
         else
         {
-            // The Home check never adds a case, because count is already 0 in this branch.
-            if (Input.GetKeyDown(KeyCode.Escape) || (Input.GetKeyDown(KeyCode.Home) && count == 0))
+            if (pressed)
             {
                 count++;
                 Exit();
