@@ -23,7 +23,7 @@ public class LanUtil
         return texts.TryGetValue(key, out value) ? value : "";
     }
 
-    public static string StringProfile(string[] parts)
+    public static string StringConcat(string[] parts)
     {
         return string.Concat(parts);
     }

@@ -540,18 +540,18 @@ public class SDKInterface : MonoBehaviour {
     }
 
     /// <summary>
-    /// Joins the values with _char between them and none at the end, e.g. (",", 1, 2, 3) gives
+    /// Joins the values with separator between them and none at the end, e.g. (",", 1, 2, 3) gives
     /// "1,2,3". An empty array makes the final index -1 and throws, and a null element throws on
     /// ToString.
     /// </summary>
-    private static string stringAppend(string _char, params object[] textArr)
+    private static string stringAppend(string separator, params object[] textArr)
     {
         string result = "";
         for (int i = 0; i < textArr.Length - 1; i++)
         {
-            result = LanUtil.StringProfile(new string[] { result, textArr[i].ToString(), _char });
+            result = LanUtil.StringConcat(new string[] { result, textArr[i].ToString(), separator });
         }
-        result = LanUtil.StringProfile(new string[] { result, textArr[textArr.Length - 1].ToString() });
+        result = LanUtil.StringConcat(new string[] { result, textArr[textArr.Length - 1].ToString() });
         return result;
     }
 
