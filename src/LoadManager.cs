@@ -12,7 +12,7 @@ public class LoadParam
 /** A request that failed, with its url. */
 public class LoadRequest
 {
-    public string requestURl;
+    public string requestUrl;
 }
 
 /** GETs the game's server requests; it calls back before it returns. Requests use .NET's standard proxy setting. */
@@ -48,6 +48,6 @@ public class LoadManager
             {
             }
         }
-        if (onError != null) onError(new LoadRequest { requestURl = url });
+        if (onError != null) onError(new LoadRequest { requestUrl = url });
     }
 }

@@ -627,7 +627,7 @@ public class SDKInterface : MonoBehaviour {
 
     private void loadServerError(LoadRequest error)
     {
-        Print("请求订单错误--" + error.requestURl);
+        Print("请求订单错误--" + error.requestUrl);
     }
 	
     /**  SDK系统会在创建角色之后自动触发  */
