@@ -347,8 +347,8 @@ public class SDKInterface : MonoBehaviour {
                 Pay(money*100 + " " + extStr);
                 break;
             case SDKPlatformType.gemjy:
-                // This channel takes gold (money * 10), not yuan or fen.
-                Pay(ServerConfig.serverId + " " + roleData.nickname + " " + money*10 + " " + extStr);
+                // This channel takes gold (money * EXCHANGE_RATE), not yuan or fen.
+                Pay(ServerConfig.serverId + " " + roleData.nickname + " " + money * EXCHANGE_RATE + " " + extStr);
                 break;
             case SDKPlatformType.dkm:
                 Pay(goldNum + " " + money + " " + extStr + "|" + ServerConfig.userID);
