@@ -393,9 +393,7 @@ public class SDKInterface : MonoBehaviour {
                 Pay(ServerConfig.serverId + " " + roleData.roleId + " " + roleData.nickname + " " + extStr + " " + money * 100);
                 break;
             case SDKPlatformType.fengjiand:
-                #region
                 Pay(money + " 207000010 " + money * EXCHANGE_RATE + " " + roleData.roleId + " " + roleData.lvl + " " + roleData.nickname + " " + ServerConfig.serverId + " " + serverName + " " + roleData.vipType + " " + extStr);
-                #endregion
                 break;
             case SDKPlatformType.kuaiwan:
                 Pay((money * 100) + " " + extStr + "|1");
@@ -685,13 +683,11 @@ public class SDKInterface : MonoBehaviour {
         switch (SDKPlatform.CUR_PLATFORM)
         {
             case SDKPlatformType.yijie:
-                string content = "{0} {1} {2} {3} {4} {5} {6} {7} {8}";
-                infoUpdate = string.Format(content, roleData.roleId, roleName, roleLvl, ServerConfig.serverId, serverName, roleData.moneyData.gold, roleData.vipType, leagueName, CreateRoleTime);
+                infoUpdate = string.Format("{0} {1} {2} {3} {4} {5} {6} {7} {8}", roleData.roleId, roleName, roleLvl, ServerConfig.serverId, serverName, roleData.moneyData.gold, roleData.vipType, leagueName, CreateRoleTime);
                 break;
             case SDKPlatformType.uc:
             case SDKPlatformType.uc2:
-                string content1 = "{0} {1} {2} {3} {4} {5}";
-                infoUpdate = string.Format(content1, roleData.roleId, roleName, roleLvl, ServerConfig.serverId, serverName, CreateRoleTime);
+                infoUpdate = string.Format("{0} {1} {2} {3} {4} {5}", roleData.roleId, roleName, roleLvl, ServerConfig.serverId, serverName, CreateRoleTime);
                 break;
             case SDKPlatformType.TanWan:
             case SDKPlatformType.TanWanDW:
@@ -708,7 +704,7 @@ public class SDKInterface : MonoBehaviour {
                 infoUpdate = ServerConfig.serverId + " " + serverName + " " + roleName + " " + roleLvl;
                 break;
             case SDKPlatformType.ljapp:
-                infoUpdate = enterType + " " + roleData.roleId + " " + roleName + " " + roleLvl + " " + ServerConfig.serverId + " " + serverName + " " + roleData.moneyData.gold + " " + roleData.vipType.ToString() + " " + leagueName;
+                infoUpdate = enterType + " " + roleData.roleId + " " + roleName + " " + roleLvl + " " + ServerConfig.serverId + " " + serverName + " " + roleData.moneyData.gold + " " + roleData.vipType + " " + leagueName;
                 // On the first call enterType moves to "createRole" and the method calls itself
                 // once after sending, so the SDK gets an enterServer report and then a createRole report.
                 // enterType never goes back, so every later call sends only createRole.
@@ -796,7 +792,7 @@ public class SDKInterface : MonoBehaviour {
                 }
                 break;
             case SDKPlatformType.ycx:
-                infoUpdate = (ServerConfig.serverId).ToString();
+                infoUpdate = ServerConfig.serverId.ToString();
                 break;
             case SDKPlatformType.huowu:
                 string unleagueName = (roleData.league_name == null) ? "none" : roleData.league_name;
@@ -1070,7 +1066,7 @@ public class SDKInterface : MonoBehaviour {
             string[] dir = direction.Split(' ');
             // Expects "x y" as two floats; a missing part or non-numeric text throws.
             Joystick.position.x = float.Parse(dir[0]);
-            Joystick.position.y = float.Parse((dir[1]));
+            Joystick.position.y = float.Parse(dir[1]);
         }
     }
 
