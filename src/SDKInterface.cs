@@ -993,9 +993,9 @@ public class SDKInterface : MonoBehaviour {
             {
                 try
                 {
-                    using (StreamReader sw = new StreamReader(serverLogPath))
+                    using (StreamReader sr = new StreamReader(serverLogPath))
                     {
-                        string sign = sw.ReadLine();
+                        string sign = sr.ReadLine();
                         if (string.IsNullOrEmpty(sign)) return ServerConfig.sign;
                         return sign;
                     }
